@@ -2,7 +2,6 @@ using System.Net.NetworkInformation;
 using Android.App;
 using Android.Content;
 using Android.OS;
-using Android.Runtime;
 using Android.Views;
 using Android.Widget;
 namespace SalCalcEG

@@ -10,19 +10,13 @@ using Android.Gms.Ads;
 using Android.Graphics;
 using Android.Net;
 using Android.OS;
-using Android.Provider;
-using Android.Runtime;
 using Android.Views;
 using Android.Widget;
-using Java.IO;
 using System.Globalization;
-using SalCalcEG.Class;
-using Android.Preferences;
 using AlertDialog = Android.App.AlertDialog;
 using Button = Android.Widget.Button;
 using EventHandler = System.EventHandler;
 using Object = Java.Lang.Object;
-using Android.Net.Wifi;
 
 namespace SalCalcEG
 {
