@@ -164,20 +164,21 @@ namespace SalCalcEG
                 Intent intent = new Intent(Android.Content.Intent.ActionSend);
                 intent.SetType("text/plain");
 
-                // Each label is paired with the text of the field in the next line, in the order
-                // given. The fields are read from the screen, so the shared text is the rounded,
+                // Each label stands before its own field's text, in the screen's order: gross,
+                // worker's share, monthly tax, total deductions, net and employer's share. The
+                // fields are read from the screen, so the shared text is the rounded,
                 // invariant-formatted values the user sees.
                 string body = Resources.GetString(Resource.String.Gross_salary)+":  ";
                 body = body + txtGrossSal.Text + Environment.NewLine;
-                body = body+ Resources.GetString(Resource.String.share_employer) + ":  ";
+                body = body+ Resources.GetString(Resource.String.pension) + ":  ";
                 body = body + txt_Workers_Share.Text + Environment.NewLine;
-                body = body + Resources.GetString(Resource.String.pension) + ":  ";
-                body = body + txt_Monthlytax.Text + Environment.NewLine;
                 body = body + Resources.GetString(Resource.String.income_tax) + "  ";
-                body = body + txt_deduction.Text + Environment.NewLine;
+                body = body + txt_Monthlytax.Text + Environment.NewLine;
                 body = body + Resources.GetString(Resource.String.Deductions) + ":  ";
-                body = body + txt_Net_sal.Text + Environment.NewLine;
+                body = body + txt_deduction.Text + Environment.NewLine;
                 body = body + Resources.GetString(Resource.String.Net_sal) + ":  ";
+                body = body + txt_Net_sal.Text + Environment.NewLine;
+                body = body + Resources.GetString(Resource.String.share_employer) + ":  ";
                 body = body + TxtEmployersshare.Text + Environment.NewLine;
 
                 body = body + Resources.GetString(Resource.String.results) + Environment.NewLine;
