@@ -123,12 +123,10 @@ namespace Android.App
         {
             Id = id;
             Name = name;
-            Importance = importance;
         }
 
         public string Id { get; }
         public string Name { get; }
-        public NotificationImportance Importance { get; }
         public string Description { get; set; }
     }
 

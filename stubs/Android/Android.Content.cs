@@ -59,14 +59,9 @@ namespace Android.Content
         public System.Type Component { get; }
         public string Action { get; }
         public Android.Net.Uri Data { get; }
-        public string Type { get; private set; }
         public Bundle Extras { get; } = new Bundle();
 
-        public Intent SetType(string type)
-        {
-            Type = type;
-            return this;
-        }
+        public Intent SetType(string type) => this;
 
         public Intent PutExtra(string name, string value)
         {
