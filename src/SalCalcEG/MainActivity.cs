@@ -377,6 +377,10 @@ namespace SalCalcEG
                 Text_Asasi.Text = Class_calc.calc.si2020_Default.ToString();
                 Text_Motaghair.Text = "0";
             }
+            else if (Class_calc.calc.currentYear == "2021")
+            {
+                Text_Asasi.Text = Class_calc.calc.si2021_Default.ToString();
+            }
 
             txtLeg.Text = "";
             propExp.Text = "";

@@ -137,6 +137,12 @@ namespace SalCalcEG.Tests
             Assert.Equal(new[] { false, true, true }, new[] { "checkBoxNoInsurance", "radioCalcNet", "radioButtonEG" }.Select(id => ((CompoundButton)Device.Find(id)).Checked));
             Calculate("10000");
             Assert.Equal(new[] { "10,000.00", "678.20" }, new[] { Text("txtGrossSalSource"), Text("txt_Workers_Sharesource") });
+
+            Device.Back();
+            Device.Select("sp_years", "2021");
+            Device.Type("Text_Asasi", "5000");
+            Device.Menu("button2");
+            Assert.Equal("8100", Text("Text_Asasi"));
         }
 
         [Fact]
