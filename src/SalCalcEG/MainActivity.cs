@@ -552,7 +552,7 @@ namespace SalCalcEG
 
         void CreateNotificationChannel()
         {
-            if ((int)Build.VERSION.SdkInt < 26 )
+            if (Build.VERSION.SdkInt < BuildVersionCodes.O)
             {
                 // Notification channels are new in API 26 (and not a part of the
                 // support library). Don't do anything here if we're < 26. 

@@ -163,8 +163,14 @@ namespace Android.OS
             /// <summary>
             /// The stand-in phone's API level.
             /// </summary>
-            public static int SdkInt { get; } = 29;
+            public static BuildVersionCodes SdkInt { get; } = BuildVersionCodes.Q;
         }
+    }
+
+    public enum BuildVersionCodes
+    {
+        O = 26,
+        Q = 29
     }
 }
 

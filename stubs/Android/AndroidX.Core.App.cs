@@ -81,7 +81,7 @@ namespace AndroidX.Core.App
         /// </summary>
         public void Notify(int id, Notification notification)
         {
-            if (Build.VERSION.SdkInt >= 26 && !Device.Channels.ContainsKey(notification.ChannelId))
+            if (Build.VERSION.SdkInt >= BuildVersionCodes.O && !Device.Channels.ContainsKey(notification.ChannelId))
             {
                 Device.Log("notification not shown: no channel " + notification.ChannelId);
                 return;
