@@ -177,8 +177,8 @@ namespace SalCalcEG
                 }
                 else if (Class_calc.calc.currentYear == "2020" || Class_calc.calc.currentYear == "7-2020")
                 {
-                    double.TryParse(Text_Asasi.Text.ToString(), out double socmaxfor7month);
-                    if (socmaxfor7month > Class_calc.calc.si2020_Default)
+                    double.TryParse(Text_Asasi.Text.ToString(), out double asasi);
+                    if (asasi > Class_calc.calc.si2020_Default)
                         Text_Asasi.Text = Class_calc.calc.si2020_Default.ToString();
                 }
 

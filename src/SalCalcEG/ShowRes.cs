@@ -61,7 +61,7 @@ namespace SalCalcEG
             TxtEmployerssharesource.Text = Math.Round(Class_calc.calc.employers_share, 2, MidpointRounding.AwayFromZero).ToString("N", CultureInfo.InvariantCulture);
 
             Button btnShowCalc = FindViewById<Button>(Resource.Id.btnShowCalc);
-            TextView TxtChangeRullike = FindViewById<TextView>(Resource.Id.TxtChangeRulelike);
+            TextView TxtChangeRulelike = FindViewById<TextView>(Resource.Id.TxtChangeRulelike);
             TextView TxtChange = FindViewById<TextView>(Resource.Id.TxtChange);
             TextView TxtChangeRulelike2 = FindViewById<TextView>(Resource.Id.TxtChangeRulelike2);
             TextView TxtChangelike2 = FindViewById<TextView>(Resource.Id.TxtChangelike2);
@@ -76,7 +76,7 @@ namespace SalCalcEG
             {
                 TxtChangeRulelike2.Visibility = ViewStates.Gone;
                 TxtChangelike2.Visibility = ViewStates.Gone;
-                TxtChangeRullike.Text = Resources.GetString(Resource.String.Change_due_2020);
+                TxtChangeRulelike.Text = Resources.GetString(Resource.String.Change_due_2020);
             }
 
             // The breakdown screen is given all its figures as preformatted strings, so it shows
